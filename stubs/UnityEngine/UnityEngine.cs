@@ -181,10 +181,8 @@ public class SpriteRenderer : Component {
 public class Collider2D : Component {
 	public Vector2 size = new(1, 1);
 
-	internal bool Touches(Collider2D o) {
-		Vector3 d = transform.position - o.transform.position;
-		return MathF.Abs(d.x) * 2 < size.x + o.size.x && MathF.Abs(d.y) * 2 < size.y + o.size.y;
-	}
+	// d: the other's position less this one's.
+	internal bool Touches(Collider2D o, Vector3 d) => MathF.Abs(d.x) * 2 < size.x + o.size.x && MathF.Abs(d.y) * 2 < size.y + o.size.y;
 }
 
 public class AudioSource : Component {
@@ -235,8 +233,8 @@ public static class Engine {
 		}
 		behaviours.ForEach(b => Send(b, "FixedUpdate"));
 
-		var boxes = All<Collider2D>();
-		var now = boxes.SelectMany(a => boxes.Where(b => a != b && a.Touches(b)).Select(b => (a, b))).ToHashSet();
+		var boxes = All<Collider2D>().Select(c => (c, p: c.transform.position)).ToList();
+		var now = boxes.SelectMany(a => boxes.Where(b => a.c != b.c && a.c.Touches(b.c, b.p - a.p)).Select(b => (a.c, b.c))).ToHashSet();
 		foreach (var (self, other) in now.Except(touching))
 			foreach (var b in self.gameObject.components.OfType<MonoBehaviour>())
 				Send(b, "OnTriggerEnter2D", other);
