@@ -65,10 +65,10 @@ public class EnemyCtrl : MonoBehaviour
 		// destroyed.
 		if (other.tag == "GoodBullet") {
 			life--;
-			Destroy (other);
+			Destroy (other.gameObject);
 
 			if (life <= 0) {
-                ass.Play();
+                AudioSource.PlayClipAtPoint(ass.clip, transform.position);
 				Destroy (gameObject);
 			}
 		}

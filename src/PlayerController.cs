@@ -84,7 +84,7 @@ public class PlayerController : MonoBehaviour
         if (other.tag == "Bullet")
         {
             life--;
-            Destroy(other);
+            Destroy(other.gameObject);
             if (life <= 0)
             {
                 Destroy(gameObject);

@@ -146,11 +146,10 @@ public class Jobs {
 		EnemyCtrl enemy = a.GetComponent<EnemyCtrl>();
 		Hit(good, a);
 		Hit(bad, a);
-		Assert.Equal(29, enemy.life);
+		Assert.Equal((29, 1), (enemy.life, All<Bullet>().Count));
 		enemy.life = 1;
 		Hit(good, a);
-		AudioSource death = a.GetComponent<AudioSource>();
-		Assert.Equal((death, death.clip, 1f), AudioSource.played.Last());
+		Assert.Contains(AudioSource.played.Last(), All<AudioSource>().Select(s => (s, a.GetComponent<AudioSource>().clip, 1f)));
 		Assert.DoesNotContain(enemy, All<EnemyCtrl>());
 	}
 
@@ -160,7 +159,7 @@ public class Jobs {
 		PlayerController player = P1;
 		Hit(EnemyBullet, player);
 		Hit(player.glavnapuca.bullet, player);
-		Assert.Equal(2, player.life);
+		Assert.Equal((2, 1), (player.life, All<Bullet>().Count));
 		player.life = 1;
 		Hit(EnemyBullet, player);
 		Assert.DoesNotContain(player, All<PlayerController>());

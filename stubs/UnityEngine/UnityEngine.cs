@@ -189,7 +189,7 @@ public class AudioSource : Component {
 	public static readonly List<(AudioSource, AudioClip, float)> played = new();
 	public AudioClip clip;
 
-	public void Play() => PlayOneShot(clip, 1);
+	public static void PlayClipAtPoint(AudioClip clip, Vector3 position) => new GameObject(clip.name).AddComponent<AudioSource>().PlayOneShot(clip, 1);
 
 	public void PlayOneShot(AudioClip clip, float volumeScale) {
 		played.Add((this, clip, volumeScale));
