@@ -15,13 +15,13 @@ public class EnemyCtrl : MonoBehaviour
 	public int life = 30;
 
 	private Collider2D collider;
-    private AudioSource ass;
+    private AudioSource source;
 	// Use this for initialization
 	void Start()
 	{
 		pn_seed = Random.Range (0f,1f);
 		collider = GetComponent<Collider2D> ();
-        ass = GetComponent<AudioSource>();
+        source = GetComponent<AudioSource>();
 	}
 
     
@@ -68,7 +68,7 @@ public class EnemyCtrl : MonoBehaviour
 			Destroy (other.gameObject);
 
 			if (life <= 0) {
-                AudioSource.PlayClipAtPoint(ass.clip, transform.position);
+                AudioSource.PlayClipAtPoint(source.clip, transform.position);
 				Destroy (gameObject);
 			}
 		}
