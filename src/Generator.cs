@@ -6,7 +6,7 @@ public class Generator : MonoBehaviour
     public float FireInterval = 20;
     public float Force = 10;
 
-    private float buloffset;
+    private float fireTimer;
 
     // Use this for initialization
     void Start()
@@ -16,12 +16,12 @@ public class Generator : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        buloffset += Time.deltaTime;
+        fireTimer += Time.deltaTime;
 
         // Fires at most one bullet per frame; any time past the interval is dropped.
-        if (buloffset >= FireInterval)
+        if (fireTimer >= FireInterval)
         {
-            buloffset = 0;
+            fireTimer = 0;
             SpawnBullet();
         }
     }
