@@ -28,7 +28,7 @@ public class Bullet : MonoBehaviour
         Vector2 p = transform.position;
 
         // Step is scaled by frame time, so travel speed does not depend on frame rate.
-        Vector2 dp = new Vector2(dir.x * speed * (Time.deltaTime), dir.y * Time.deltaTime * speed);
+        Vector2 dp = new Vector2(dir.x * speed * Time.deltaTime, dir.y * Time.deltaTime * speed);
 
         transform.position = p + dp;
 

@@ -39,7 +39,6 @@ public class EnemyCtrl : MonoBehaviour
 
 		Vector3 d = new Vector3 (x, y, 0);
 
-		Vector3 p = transform.position + d;
 		transform.position += d;
 	}
 

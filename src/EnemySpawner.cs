@@ -37,13 +37,11 @@ public class EnemySpawner : MonoBehaviour
     public void SpawnVitez()
     {
         // Spawns at x = 8 at a random height from -4 to 4.
-        GameObject enemy = Instantiate(defaultVitez, new Vector3(8, Random.Range(-4f, 4f), 0), Quaternion.identity);
-
+        Instantiate(defaultVitez, new Vector3(8, Random.Range(-4f, 4f), 0), Quaternion.identity);
     }
 
     public void SpawnDama()
     {
-        GameObject enemy = Instantiate(defaultDama, new Vector3(8, Random.Range(-4f, 4f), 0), Quaternion.identity);
-
+        Instantiate(defaultDama, new Vector3(8, Random.Range(-4f, 4f), 0), Quaternion.identity);
     }
 }

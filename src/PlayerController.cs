@@ -32,9 +32,8 @@ public class PlayerController : MonoBehaviour
 
 	void FixedUpdate()
 	{
-		float dis;
 		Vector3 player_dis = px.transform.position - transform.position;
-		dis = player_dis.magnitude;
+		float dis = player_dis.magnitude;
 		
 		float fr = 1f;
 
