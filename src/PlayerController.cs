@@ -35,7 +35,7 @@ public class PlayerController : MonoBehaviour
 		Vector3 player_dis = px.transform.position - transform.position;
 		float dis = player_dis.magnitude;
 		
-		float fr = 1f;
+		float interval = 1f;
 
 		// Distance folded into a triangle wave ranging 0 to half the period: with period 8,
 		// distance 13 gives 5, folded to 3.
@@ -47,7 +47,7 @@ public class PlayerController : MonoBehaviour
 
 		// Within 15% of a period multiple (1.2 of 8): fastest main fire plus both side guns.
 		if (part < EnergyFrequency * 0.15) {
-			fr = 0.1f;
+			interval = 0.1f;
 			sr.sprite = veliki;
 			sr.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, -30));
 			gen.transform.localPosition = new Vector3 (1.8f, 0.3f, 0);
@@ -55,7 +55,7 @@ public class PlayerController : MonoBehaviour
 			nagore.FireInterval = 0.3f;
 			nadole.FireInterval = 0.2f;
 		} else if (part < EnergyFrequency * 0.4) {
-			fr = 0.3f;
+			interval = 0.3f;
 			sr.sprite = srednji;
 			sr.transform.rotation = Quaternion.Euler (new Vector3 (0, 0, -10));
 			gen.transform.localPosition = new Vector3 (2, -0.3f, 0);
@@ -71,8 +71,8 @@ public class PlayerController : MonoBehaviour
 			nadole.FireInterval = 10000;
 		}
 
-		// In the farthest band fr stays 1, one main shot per second.
-		glavnapuca.FireInterval = fr;
+		// In the farthest band interval stays 1, one main shot per second.
+		glavnapuca.FireInterval = interval;
 
     }
 
