@@ -24,10 +24,10 @@ public class HeltBar : MonoBehaviour {
 		}
 	}
 
-	void RemakeSprites (int remake) {
+	void RemakeSprites (int lives) {
 		for (int i = 0; i < helts.Count; i++) {
-				// Icons are hidden, not destroyed; only the first remake icons stay visible.
-				helts [i].SetActive (i < remake);
+				// Icons are hidden, not destroyed; the first ones, one per life left, stay visible.
+				helts [i].SetActive (i < lives);
 		}
 	}
 	
